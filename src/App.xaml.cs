@@ -1,0 +1,11 @@
+namespace Launcher
+{
+    using System.Windows;
+
+    /// <summary>
+    /// App
+    /// </summary>
+    public partial class App : Application
+    {
+    }
+}
