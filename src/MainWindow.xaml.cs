@@ -32,14 +32,14 @@ namespace Launcher
         /// </summary>
         public bool RunAgain(string name)
         {
-            ProcessStartInfo process = new ProcessStartInfo();
-            process.FileName = name;
+            ProcessStartInfo startInfo = new ProcessStartInfo();
+            startInfo.FileName = name;
             // Without the shell, the name is resolved as an executable file only, not through file
             // associations.
-            process.UseShellExecute = false;
-            process.CreateNoWindow = true;
-            Process process2 = Process.Start(process);
-            if (null != process2)
+            startInfo.UseShellExecute = false;
+            startInfo.CreateNoWindow = true;
+            Process process = Process.Start(startInfo);
+            if (null != process)
             {
                 return true;
             }
@@ -53,11 +53,11 @@ namespace Launcher
         private void Running()
         {
             string name = @"DJMain.exe";
-            bool bl = false;
+            bool started = false;
             try
             {              
                 //原先一直只用这个方法会报异常
-                bl = Run(name);       
+                started = Run(name);       
             }
             catch
             {
@@ -65,7 +65,7 @@ namespace Launcher
                 try
                 {
                     //这个方法也会报异常有的机子
-                    bl = RunAgain(name);
+                    started = RunAgain(name);
 
                 }
                 catch
@@ -74,7 +74,7 @@ namespace Launcher
                 }
             }
             
-            if(bl == false)
+            if(started == false)
             {
                 //启动失败
                 Action<Image> action = ShowMsgAndClose;
